@@ -1,0 +1,12 @@
+/// <summary>
+/// 游戏状态
+/// </summary>
+public enum GameType
+{
+    Await,
+    Begind,
+    GoOn,
+    Playing,
+    pause,
+    Over
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 窗口类型
+/// </summary>
+public enum WindowType
+{
+    Homepage,
+    InPlay
+}
