@@ -31,15 +31,12 @@ namespace UnityEngine
         public Vector3 size;
     }
 
+    /// <summary>
+    /// Rays come from the orthographic camera, so they all run along z.
+    /// </summary>
     public struct Ray
     {
-        public Vector3 origin, direction;
-
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction;
-        }
+        public Vector3 origin;
     }
 
     public struct RaycastHit
@@ -58,8 +55,7 @@ namespace UnityEngine
     public static class Physics
     {
         /// <summary>
-        /// The nearest active box on a layer of the mask that the ray meets within the distance. Rays come from the
-        /// orthographic camera, so they run along z.
+        /// The nearest active box on a layer of the mask that the ray meets within the distance.
         /// </summary>
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {

@@ -8,11 +8,11 @@ using System.Linq;
 namespace UnityEngine
 {
     /// <summary>
-    /// An orthographic camera looking along z; orthographicSize is half the screen's height in world units.
+    /// An orthographic camera looking along z; the screen is 10 world units high.
     /// </summary>
     public class Camera : Component
     {
-        public float orthographicSize = 5;
+        private const float orthographicSize = 5;
 
         public static Camera main => (Camera)FindObjectOfType(typeof(Camera));
 
@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 p)
         {
-            return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), new Vector3(0, 0, 1));
+            return new Ray { origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0)) };
         }
     }
 
