@@ -27,7 +27,7 @@ public static class Player
     /// </summary>
     public static bool Command(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 1 && w[0] == "quit")
         {
             return false;
