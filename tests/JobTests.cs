@@ -45,6 +45,8 @@ public class JobTests
 
     private static string Drop(Rubbish bin) => Play("down 0 1", "move " + At(bin.transform.position), "up", "show");
 
+    private static Rubbish WrongBin(Item item) => GameControl.Instance.AllRubbish.First(b => b != GameControl.Instance.FindRubbish(item.MyData.类型));
+
     private static string Tap(Item item) => Play("down " + At(item.transform.position), "up", "show");
 
     /// <summary>
@@ -123,7 +125,7 @@ public class JobTests
 
         string name = item.MyData.名字;
         right = GameControl.Instance.FindRubbish(item.MyData.类型);
-        Rubbish wrong = GameControl.Instance.AllRubbish.First(b => b != right);
+        Rubbish wrong = WrongBin(item);
         shown = Drop(wrong);
         Assert.Same(wrong.FalseSprite, wrong.VerdictSprite.sprite);
         Assert.Same(right.TrueSprite, right.VerdictSprite.sprite);
@@ -137,8 +139,8 @@ public class JobTests
         Assert.Contains("Message: " + name, shown);
         Assert.Contains("Lives: 2", shown);
 
-        Drop(GameControl.Instance.AllRubbish.First(b => b != GameControl.Instance.FindRubbish(item.MyData.类型)));
-        shown = Drop(GameControl.Instance.AllRubbish.First(b => b != GameControl.Instance.FindRubbish(item.MyData.类型)));
+        Drop(WrongBin(item));
+        shown = Drop(WrongBin(item));
         Assert.Contains("Over: 游戏结束", shown);
     }
 
@@ -207,7 +209,7 @@ public class JobTests
         string first = item.MyData.名字 + "（" + item.MyData.类型 + "）";
         for (int a = 0; a < 3; a++)
         {
-            Drop(GameControl.Instance.AllRubbish.First(b => b != GameControl.Instance.FindRubbish(item.MyData.类型)));
+            Drop(WrongBin(item));
         }
         Assert.Contains("Mistakes: " + first, Play("show"));
         Assert.Contains("DragMode:", Play("click GameOverUI.HomeButton", "wait 1.1", "show"));

@@ -28,11 +28,7 @@ namespace UnityEngine
         /// </summary>
         public static void Prefab(GameObject prefab)
         {
-            Objects.Remove(prefab);
-            foreach (Transform child in prefab.transform.children)
-            {
-                Prefab(child.gameObject);
-            }
+            Remove(prefab);
         }
 
         /// <summary>
