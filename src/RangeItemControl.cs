@@ -68,6 +68,7 @@ public class RangeItemControl : MonoBehaviour
         GetInterval();
         if (b)
         {
+            mistakeID = 0;
             RestData();
         }
     }
@@ -325,16 +326,16 @@ public class RangeItemControl : MonoBehaviour
         ClearData();
         AllItem.position = Vector3.zero;
         CloneOBJ();
-        // The target is picked from four types. It must also exist as a key, so that type needs to
-        // have appeared in some build of the field.
-        FindRT = (RubbishType)Random.Range(0, 4);
+        // The target is picked again until its type has items in this field.
+        do
+        {
+            FindRT = (RubbishType)Random.Range(0, 4);
+        }
+        while (!AllCloneItem.ContainsKey(FindRT.ToString()) || AllCloneItem[FindRT.ToString()].Count == 0);
         // Asks for between 5 and count minus one items, since the upper bound is excluded, or all
-        // of them when there are 5 or fewer. A count of 0 makes the round clear on the first
-        // correct pick.
+        // of them when there are 5 or fewer.
         OverNum = AllCloneItem[FindRT.ToString()].Count > 5 ? Random.Range(5, AllCloneItem[FindRT.ToString()].Count) : AllCloneItem[FindRT.ToString()].Count;
         ChangeUI();
-
-        mistakeID = 0;
     }
 
 

@@ -18,6 +18,7 @@ public class JobTests
     public JobTests()
     {
         PlayerPrefs.path = Path.GetTempFileName();
+        GameOverUI.MistakeItemData.Clear();
         started = Output(Scene.Build);
     }
 
@@ -186,6 +187,15 @@ public class JobTests
         Assert.InRange(field.AllItem.position.x, 0.9f, 1.1f);
         Play("down 0 4.5", "wait 0.5", "move 4 4.5", "up", "wait 3");
         Assert.InRange(field.AllItem.position.x, 1.1f, field.ScopePs[1].position.x);
+
+        // A field dealt from one type alone asks for that type.
+        ItemControl.Instance.ALLSprite.RemoveAll(s => LoadData.Instance.FindData(s.name).类型 != nameof(RubbishType.有害垃圾));
+        for (int a = 0; a < 8; a++)
+        {
+            Play("click InPlayUI.HomeButton", "click GameOverUI.HomeButton", "click HomepageUI.BeginButton 1");
+            Assert.Equal(RubbishType.有害垃圾, field.FindRT);
+            Assert.InRange(field.OverNum, 5, 29);
+        }
     }
 
     [Fact]
@@ -249,6 +259,7 @@ public class JobTests
     {
         RangeItemControl field = RangeItemControl.Instance;
         Play("click HomepageUI.BeginButton 1", "wait 0.2");
+        Tap(Alone(false));
         List<Item> old = All<Item>();
         field.OverNum = 1;
         string shown = Tap(Alone(true));
@@ -256,5 +267,9 @@ public class JobTests
         Assert.Contains("Message: " + field.FindRT + ":" + field.OverNum, shown);
         Assert.True(field.OverNum > 0);
         Assert.DoesNotContain(All<Item>(), i => old.Contains(i) && i.CompareTag(RangeItemControl.PlayerTag));
+
+        // The round's mistakes outlast its fields.
+        Tap(Alone(false));
+        Assert.Equal(2, GameOverUI.MistakeItemData.Count);
     }
 }
