@@ -8,7 +8,7 @@ public class CameraControle : MonoBehaviour
     [Header("目标分辨率")]
     public Vector2 TargetPix;
     [Header("场景分辨率")]
-    public Vector2 ScrenePix;
+    public Vector2 ScenePix;
     void Start()
     {
         GetScenePix();
@@ -21,6 +21,6 @@ public class CameraControle : MonoBehaviour
     }
     void GetScenePix()
     {
-        ScrenePix.Set(Screen.width, Screen.height);
+        ScenePix.Set(Screen.width, Screen.height);
     }
 }

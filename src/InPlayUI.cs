@@ -6,13 +6,13 @@ using UnityEngine.UI;
 /// </summary>
 public class InPlayUI : WindowUI
 {
-    public static InPlayUI Instacne;
+    public static InPlayUI Instance;
     [Header("提示文字")]
     public Text MessageText;
     public override void Awake()
     {
         base.Awake();
-        Instacne = this;
+        Instance = this;
     }
     public override void Open()
     {

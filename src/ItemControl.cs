@@ -64,7 +64,7 @@ public class ItemControl : MonoBehaviour
             ItemFollow = Input.GetMouseButton(0);
             Up = Input.GetMouseButtonUp(0);
             MoveItem();
-            MosseUp();
+            MouseUp();
         }
     }
     public void SetData(string s, Rubbish rb)
@@ -88,7 +88,7 @@ public class ItemControl : MonoBehaviour
         }
 
     }
-    void MosseUp()
+    void MouseUp()
     {
         if (Up)
         {
@@ -100,7 +100,7 @@ public class ItemControl : MonoBehaviour
                 SoundControl.Instance.PlaySource(true);
             targetRubbish.OpenVerdict(true);
             TimeUI.Instance.AddTime();
-            ScoreUI.Instance.AddSoure(1);
+            ScoreUI.Instance.AddScore(1);
             ChangeTheItem();
             }
             else if(TargetRu != "")
@@ -137,7 +137,7 @@ public class ItemControl : MonoBehaviour
         TargetSp = GetSprite();
         TargetID = LoadData.Instance.FindData(TargetSp.name);
         TargetItem.ChangeTheItemData(TargetID, TargetSp);
-        InPlayUI.Instacne.SetMessage(TargetID.名字);
+        InPlayUI.Instance.SetMessage(TargetID.名字);
     }
 
     /// <summary>

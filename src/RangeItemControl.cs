@@ -43,7 +43,7 @@ public class RangeItemControl : MonoBehaviour
     private bool lookRecor;
     [Header("场景射线检测")]
     public LayerMask DetectionLayer;
-    private Item detectionIten;
+    private Item detectionItem;
 
     private int mistakeID;
 
@@ -157,13 +157,13 @@ public class RangeItemControl : MonoBehaviour
         // an object holding an Item.
         if (Physics.Raycast(ray, out raycastHit, 15, (int)DetectionLayer))
         {
-            detectionIten = raycastHit.collider.transform.parent.GetComponent<Item>();
-            if (FindRT.ToString() == detectionIten.MyData.类型)
+            detectionItem = raycastHit.collider.transform.parent.GetComponent<Item>();
+            if (FindRT.ToString() == detectionItem.MyData.类型)
             {
                 SoundControl.Instance.PlaySource(true);
                 ChangeNum(-1);
                 TimeUI.Instance.AddTime();
-                ScoreUI.Instance.AddSoure(1);
+                ScoreUI.Instance.AddScore(1);
             }
             else
             {
@@ -172,14 +172,14 @@ public class RangeItemControl : MonoBehaviour
                 #region 物品数据保存
                 // Unlike drag mode, a wrong pick here costs time and shows the mistake panel
                 // instead of a life.
-                GameOverUI.MistakeItemData[mistakeID] = new Mistake(detectionIten.MySprite.sprite, detectionIten.MyData);
+                GameOverUI.MistakeItemData[mistakeID] = new Mistake(detectionItem.MySprite.sprite, detectionItem.MyData);
                 MistakeUI.Instance.ShowMistake();
                 mistakeID++;
                 #endregion
             }
             // The picked item is removed whether or not it was right.
-            RemoveTheData(detectionIten);
-            detectionIten = null;
+            RemoveTheData(detectionItem);
+            detectionItem = null;
         }
     }
 
@@ -250,7 +250,7 @@ public class RangeItemControl : MonoBehaviour
     }
     void ChangeUI()
     {
-        InPlayUI.Instacne.SetMessage(FindRT.ToString() + _s + OverNum);
+        InPlayUI.Instance.SetMessage(FindRT.ToString() + _s + OverNum);
     }
     /// <summary>
     /// 保存本次生成的数据

@@ -10,7 +10,7 @@ public class Rubbish : MonoBehaviour
     public RubbishType MyRubbish;
     public SpriteRenderer VerdictSprite;
     public Sprite TrueSprite, FalseSprite;
-    public bool CanChaneg;
+    public bool CanChange;
 
     private Timer closeTime = new Timer(0.2f);
     void Start()
@@ -24,23 +24,23 @@ public class Rubbish : MonoBehaviour
         {
             closeTime.RestoreTimer();
             closeTime.StartTimer = false;
-            ClsoeVerdict();
+            CloseVerdict();
         }
     }
     private void OnTriggerStay2D(Collider2D it)
     {
         // The flag makes only the first stay frame report, until the item leaves the trigger.
-        if (CanChaneg)
+        if (CanChange)
         {
-            CanChaneg = false;
+            CanChange = false;
             ItemControl.Instance.SetData(MyRubbish.ToString(), this);
         }
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
-        if (!CanChaneg)
+        if (!CanChange)
         {
-            CanChaneg = true;
+            CanChange = true;
             ItemControl.Instance.SetData("", null);
         }
     }
@@ -52,7 +52,7 @@ public class Rubbish : MonoBehaviour
         closeTime.StartTimer = true;
     }
 
-    public void ClsoeVerdict()
+    public void CloseVerdict()
     {
         VerdictSprite.enabled = false;
     }
@@ -63,8 +63,8 @@ public class Rubbish : MonoBehaviour
     public void RestData()
     {
         closeTime.StartTimer = false;
-        ClsoeVerdict();
-        CanChaneg = true;
+        CloseVerdict();
+        CanChange = true;
 
     }
 }

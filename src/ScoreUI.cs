@@ -15,7 +15,7 @@ public class ScoreUI : MonoBehaviour
         score = 0;
         ScoreText.text = score.ToString();
     }
-    public void AddSoure(int n)
+    public void AddScore(int n)
     {
         score += n;
         ScoreText.text = score.ToString();
