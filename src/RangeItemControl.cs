@@ -155,7 +155,7 @@ public class RangeItemControl : MonoBehaviour
 
         // A 3D raycast up to 15 units on DetectionLayer; the hit collider must sit on a child of
         // an object holding an Item.
-        if (Physics.Raycast(ray, out raycastHit, 15, (int)DetectionLayer))
+        if (Physics.Raycast(ray, out raycastHit, 15, DetectionLayer))
         {
             detectionItem = raycastHit.collider.transform.parent.GetComponent<Item>();
             if (FindRT.ToString() == detectionItem.MyData.类型)
