@@ -34,7 +34,7 @@ public static class Scene
         sc.AudioSource = sound.AddComponent<AudioSource>();
         sc.ItemDown = Clips("落下1", "落下2");
         sc.ButtonDown = Clips("按键");
-        sc.E = Clips("错误", "正确");
+        sc.Verdict = Clips("错误", "正确");
 
         // Every item sprite is named after the 名字 of a data entry.
         JsonData data = JsonMapper.ToObject(Resources.Load(AllString.OcName).ToString());

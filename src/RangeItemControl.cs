@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class RangeItemControl : MonoBehaviour
 {
-    public const string PlayerTag = "Player", _s = ":";
+    public const string PlayerTag = "Player", Separator = ":";
     public static RangeItemControl Instance;
     public GameObject Content;
     public bool CanWork;
@@ -19,7 +19,7 @@ public class RangeItemControl : MonoBehaviour
     public Transform[] ScopePs = new Transform[2];
     public int WidthGrid, HighGrid;
     public Vector2 interval;
-    private Vector2 interval_2;
+    private Vector2 halfInterval;
     private Vector2 BeginPos;
     private Vector3 DownLeft;
     private Vector3 UpRight;
@@ -197,7 +197,7 @@ public class RangeItemControl : MonoBehaviour
         // 3 columns gives a cell width of 2.
         interval.Set((-ScopePs[0].position.x + ScopePs[1].position.x) / WidthGrid, (-ScopePs[0].position.y + ScopePs[1].position.y) / HighGrid);
         BeginPos = ScopePs[0].position;
-        interval_2.Set(interval.x / 2, interval.y / 2);
+        halfInterval.Set(interval.x / 2, interval.y / 2);
     }
 
     /// <summary>
@@ -214,8 +214,8 @@ public class RangeItemControl : MonoBehaviour
                 UpRight.Set(BeginPos.x + (a + 1) * interval.x, BeginPos.y + (i + 1) * interval.y, 0);
 
 
-                rX = DownLeft.x + interval_2.x + Random.Range(-interval_2.x, interval_2.x) * 0.8f;
-                rY = DownLeft.y + interval_2.y + Random.Range(-interval_2.y, interval_2.y) * 0.8f;
+                rX = DownLeft.x + halfInterval.x + Random.Range(-halfInterval.x, halfInterval.x) * 0.8f;
+                rY = DownLeft.y + halfInterval.y + Random.Range(-halfInterval.y, halfInterval.y) * 0.8f;
 
                 clonePos.Set(rX, rY, 0);
                 cloneItem = Instantiate(ItemPre, clonePos, ItemPre.transform.rotation, AllItem).GetComponent<Item>();
@@ -250,7 +250,7 @@ public class RangeItemControl : MonoBehaviour
     }
     void ChangeUI()
     {
-        InPlayUI.Instance.SetMessage(FindRT.ToString() + _s + OverNum);
+        InPlayUI.Instance.SetMessage(FindRT.ToString() + Separator + OverNum);
     }
     /// <summary>
     /// 保存本次生成的数据

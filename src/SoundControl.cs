@@ -14,7 +14,7 @@ public class SoundControl : MonoBehaviour
     [Header("按键音效")]
     public List<AudioClip> ButtonDown = new List<AudioClip>();
     [Header("正确错误音效")]
-    public List<AudioClip> E = new List<AudioClip>();
+    public List<AudioClip> Verdict = new List<AudioClip>();
 
     private void Awake()
     {
@@ -41,7 +41,8 @@ public class SoundControl : MonoBehaviour
         }
     }
     /// <summary>
-    /// E[1] is the correct sound and E[0] the wrong one; a wrong answer also vibrates the device.
+    /// Verdict[1] is the correct sound and Verdict[0] the wrong one; a wrong answer also vibrates the
+    /// device.
     /// </summary>
     public void PlaySource(bool b)
     {
@@ -49,11 +50,11 @@ public class SoundControl : MonoBehaviour
         {
             if (b)
             {
-                AudioSource.PlayClipAtPoint(E[1], transform.position);
+                AudioSource.PlayClipAtPoint(Verdict[1], transform.position);
             }
             else
             {
-                AudioSource.PlayClipAtPoint(E[0], transform.position);
+                AudioSource.PlayClipAtPoint(Verdict[0], transform.position);
                 Handheld.Vibrate();
             }
 
