@@ -40,7 +40,7 @@ public class RangeItemControl : MonoBehaviour
     public float RunSpeed;
     private float runSpeed;
     private bool changeSpeed;
-    private bool lookRecor;
+    private bool lookRecord;
     [Header("场景射线检测")]
     public LayerMask DetectionLayer;
     private Item detectionItem;
@@ -93,10 +93,10 @@ public class RangeItemControl : MonoBehaviour
             {
                 outTime = true;
             }
-            if (!lookRecor)
+            if (!lookRecord)
             {
                 changeSpeed = false;
-                lookRecor = true;
+                lookRecord = true;
                 // Stores the offset from the pointer to the field on the first frame of a press,
                 // so the field keeps that offset instead of jumping its origin to the pointer.
                 recordPos = AllItem.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
@@ -115,7 +115,7 @@ public class RangeItemControl : MonoBehaviour
             }
             downTimer.RestoreTimer();
             outTime = false;
-            lookRecor = false;
+            lookRecord = false;
             changeSpeed = true;
         }
 
@@ -320,7 +320,7 @@ public class RangeItemControl : MonoBehaviour
     {
         changeSpeed = false;
         outTime = false;
-        lookRecor = false;
+        lookRecord = false;
         runSpeed = 0;
         TimeUI.Instance.RestData(0, 0);
         ClearData();
