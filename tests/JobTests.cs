@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of JOBS.md, each on a fresh start of the player's own scene, driven by the player's commands.
+/// One test for each thing the game does, each on a fresh start of the player's own scene, driven by the player's commands.
 /// </summary>
 public class JobTests
 {
